@@ -18,10 +18,23 @@ namespace CSharpExample.Tests
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            var url = "http://127.0.0.1:" + port + "/";
             new Thread(() => Stubs.DealServer.Main(new[] { url })) { IsBackground = true }.Start();
-            Thread.Sleep(500);
+            // Waits, five seconds at most, until the stand-in accepts connections.
+            for (var tries = 0; tries < 50; tries++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", port).Close();
+                    break;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
             return url;
         });
 
