@@ -63,13 +63,17 @@ namespace CSharpExample
             // Must be set before GetRequestStream, and the bytes written must match this count
             // exactly.
             httpRequest.ContentLength = bytes.LongLength;
-            var reqStream = httpRequest.GetRequestStream();
-            reqStream.Write(bytes, 0, bytes.Length);
+            using (var reqStream = httpRequest.GetRequestStream())
+            {
+                reqStream.Write(bytes, 0, bytes.Length);
+            }
 
             // A non-success status throws WebException out of the click handler.
-            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            var reader = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8);
-            return reader.ReadToEnd().ToString();
+            using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
+            using (var reader = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd().ToString();
+            }
         }
 
         private string Post(string data)
@@ -83,12 +87,16 @@ namespace CSharpExample
             httpRequest.KeepAlive = false;
             httpRequest.Timeout = -1;
             httpRequest.ContentLength = bytes.Length;
-            var reqStream = httpRequest.GetRequestStream();
-            reqStream.Write(bytes, 0, bytes.Length);
+            using (var reqStream = httpRequest.GetRequestStream())
+            {
+                reqStream.Write(bytes, 0, bytes.Length);
+            }
 
-            var httpResponse = (HttpWebResponse)httpRequest.GetResponse();
-            var reader = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8);
-            return reader.ReadToEnd();
+            using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
+            using (var reader = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
         }
 
         /// <summary>
