@@ -72,7 +72,7 @@ namespace CSharpExample
             using (var httpResponse = (HttpWebResponse)httpRequest.GetResponse())
             using (var reader = new StreamReader(httpResponse.GetResponseStream(), Encoding.UTF8))
             {
-                return reader.ReadToEnd().ToString();
+                return reader.ReadToEnd();
             }
         }
 
