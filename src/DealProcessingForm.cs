@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using System.Web.Script.Serialization;
 
@@ -58,8 +59,9 @@ namespace CSharpExample
             httpRequest.ContentType = "text/plain";
             // Each request closes its connection instead of reusing it.
             httpRequest.KeepAlive = false;
-            // -1 disables the timeout, so the UI thread blocks until the server answers.
-            httpRequest.Timeout = -1;
+            // Timeout.Infinite disables the timeout, so the UI thread blocks until the server
+            // answers.
+            httpRequest.Timeout = Timeout.Infinite;
             // Must be set before GetRequestStream, and the bytes written must match this count
             // exactly.
             httpRequest.ContentLength = bytes.LongLength;
@@ -85,7 +87,7 @@ namespace CSharpExample
             httpRequest.CookieContainer = _cookieContainer;
             httpRequest.ContentType = "text/plain";
             httpRequest.KeepAlive = false;
-            httpRequest.Timeout = -1;
+            httpRequest.Timeout = Timeout.Infinite;
             httpRequest.ContentLength = bytes.Length;
             using (var reqStream = httpRequest.GetRequestStream())
             {
