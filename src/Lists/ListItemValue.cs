@@ -23,9 +23,9 @@ namespace CSharpExample.Lists
         /// </summary>
         public override bool Equals(Object obj)
         {
-            var id = obj as ListItemValue;
+            var other = obj as ListItemValue;
 
-            return id != null && id.Key.Equals(this.Key);
+            return other != null && other.Key.Equals(this.Key);
         }
 
         public override int GetHashCode()
